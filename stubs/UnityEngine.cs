@@ -174,12 +174,13 @@ namespace UnityEngine
                 }
             }
             // A small allowance, so that float sums of frame times do not cost a wait one more frame.
-            foreach (var w in waiting.Where(w => w.when <= Time.time + 1e-4f).ToArray())
+            float due = Time.time + 1e-4f;
+            foreach (var w in waiting.Where(w => w.when <= due).ToArray())
             {
                 waiting.Remove(w);
                 Resume(w.routine);
             }
-            foreach (var d in destroys.Where(d => d.when <= Time.time + 1e-4f).ToArray())
+            foreach (var d in destroys.Where(d => d.when <= due).ToArray())
             {
                 destroys.Remove(d);
                 scene.Remove(d.obj);
