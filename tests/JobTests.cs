@@ -121,6 +121,7 @@ public class JobTests
     public void ReleasedOrcTurnsWalksAndDrainsHealth()
     {
         var orc = Monster<smallMonster>(4, 0);
+        Monster<smallMonster>(-4, 0);
         var anim = orc.GetComponent<Animator>();
         Run(1);
         Assert.True(orc.transform.forward.x < -0.5f);
@@ -129,12 +130,13 @@ public class JobTests
         Assert.True(Vector3.Distance(orc.transform.position, new Vector3()) < 2);
         Assert.True(anim.GetBool("M_Attack"));
         Assert.False(anim.GetBool("M_Walk"));
-        AssertHealthDrainsPerFrame(0.05f);
+        AssertHealthDrainsPerFrame(0.1f);
     }
 
     [Fact]
     public void FinalMonsterHoldsPoseForFiveSecondsThenRunsAndAttacks()
     {
+        Monster<smallMonster>(4, 0);
         var final = Monster<monsterFinal>(0, -8);
         var anim = final.GetComponent<Animator>();
         Run(4.9);
@@ -142,11 +144,12 @@ public class JobTests
         Assert.True(anim.GetBool("pose"));
         Assert.False(anim.GetBool("run"));
         Run(0.2);
+        Assert.False(anim.GetBool("pose"));
         Assert.True(anim.GetBool("run"));
         Assert.True(final.transform.position.z > -8);
         Run(4.5);
         Assert.True(anim.GetBool("attack"));
-        AssertHealthDrainsPerFrame(1.5f);
+        AssertHealthDrainsPerFrame(1.55f);
     }
 
     [Fact]

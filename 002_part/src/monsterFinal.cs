@@ -56,7 +56,7 @@ distance = Vector3 . Distance ( player . position , transform . position );
 
                     // Drains 1.5 per frame while within 2 units, so the rate follows frame rate:
                     // at 60 fps that is 90 health per second.
-                    health -= 1.5f;
+                    health = PlayerPrefs . GetFloat ( "Health" ) - 1.5f;
 
                     PlayerPrefs . SetFloat ( "Health" , health );
 
@@ -72,7 +72,7 @@ distance = Vector3 . Distance ( player . position , transform . position );
 
                     transform . position += transform . forward * movSpeed * Time . deltaTime;
 
-                    anim . SetBool ( "pose" , true );
+                    anim . SetBool ( "pose" , false );
 
             		anim.SetBool("run" , true);
            			anim.SetBool("attack", false);

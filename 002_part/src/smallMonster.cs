@@ -42,7 +42,7 @@ health = PlayerPrefs . GetFloat ( "Health" );
 
 			Attack();
 			// Drains 0.05 per frame while within 2 units; at 60 fps that is 3 health per second.
-			health -= 0.05f;
+			health = PlayerPrefs.GetFloat("Health") - 0.05f;
 		 	PlayerPrefs.SetFloat("Health", health);
 
 		} else {
