@@ -12,7 +12,7 @@ public class monsterFinal : MonoBehaviour {
 
     AudioSource audio;
 
-    private float rotApeed = 1.0f;
+    private float rotSpeed = 1.0f;
 
     private float movSpeed = 1.5f;
 
@@ -63,7 +63,7 @@ distance = Vector3 . Distance ( player . position , transform . position );
                 }
                 else {
 
-                    transform . rotation = Quaternion . Slerp ( transform . rotation , Quaternion . LookRotation ( player . position - transform . position ) , rotApeed * Time . deltaTime );
+                    transform . rotation = Quaternion . Slerp ( transform . rotation , Quaternion . LookRotation ( player . position - transform . position ) , rotSpeed * Time . deltaTime );
 
 
                     // Re-reading the stored value picks up drains written by other monsters, so

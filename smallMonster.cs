@@ -12,7 +12,7 @@ public class smallMonster : MonoBehaviour {
 
     AudioSource audio;
 
-    private float rotApeed = 1.0f;
+    private float rotSpeed = 1.0f;
 
     private float movSpeed = 1.5f;
 
@@ -47,7 +47,7 @@ health = PlayerPrefs . GetFloat ( "Health" );
 
 		} else {
 			
-		transform.rotation = Quaternion.Slerp (transform.rotation , Quaternion . LookRotation ( player.position - transform.position) , rotApeed * Time.deltaTime);
+		transform.rotation = Quaternion.Slerp (transform.rotation , Quaternion . LookRotation ( player.position - transform.position) , rotSpeed * Time.deltaTime);
 			// Re-reading the stored value picks up drains written by other monsters before this
 			// one attacks again.
 			health = PlayerPrefs.GetFloat ( "Health" );
