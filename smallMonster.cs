@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class smallMonster : MonoBehaviour {
 
-    Animator anim1;
+    Animator anim;
 
     Transform player;
 
@@ -22,7 +22,7 @@ public class smallMonster : MonoBehaviour {
 
 // A Player-tagged object must exist when this starts.
 player = GameObject.FindGameObjectWithTag ( "Player" ).transform;
-anim1 = GetComponent<Animator>();
+anim = GetComponent<Animator>();
 
 health = PlayerPrefs . GetFloat ( "Health" );
 
@@ -53,9 +53,9 @@ health = PlayerPrefs . GetFloat ( "Health" );
 			health = PlayerPrefs.GetFloat ( "Health" );
             transform.position += transform.forward * movSpeed * Time.deltaTime;
 
-            anim1.SetBool("M_Attack" , false );
+            anim.SetBool("M_Attack" , false );
 
-            anim1.SetBool("M_Walk" , true );
+            anim.SetBool("M_Walk" , true );
 		}
 	}
 
@@ -81,10 +81,10 @@ health = PlayerPrefs . GetFloat ( "Health" );
         Debug . Log ( "Monster Dead Function" );
         // Multiplying by zero leaves the position unchanged.
         transform . position += transform . forward * 0.00f * Time.deltaTime;
-        anim1.SetBool("M_Walk", false);
-        anim1.SetBool("M_Attack", false);
-        anim1.SetBool("M_Damage", true);
-        anim1.SetBool("M_Die", true);
+        anim.SetBool("M_Walk", false);
+        anim.SetBool("M_Attack", false);
+        anim.SetBool("M_Damage", true);
+        anim.SetBool("M_Die", true);
         // The object stays 2.5 seconds, so the damage and die flags can play before removal.
         Destroy(gameObject, 2.5f);
     }
@@ -97,8 +97,8 @@ health = PlayerPrefs . GetFloat ( "Health" );
         Debug.Log("Attacking Now");
 
 
-        anim1.SetBool("M_Attack", true);
-        anim1.SetBool("M_Walk", false);
+        anim.SetBool("M_Attack", true);
+        anim.SetBool("M_Walk", false);
     }
 
     #endregion
