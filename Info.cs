@@ -18,7 +18,7 @@ public class Info : MonoBehaviour {
     /// </summary>
     IEnumerator Typing()
     {
-        foreach (char letter in text.ToCharArray())
+        foreach (char letter in text)
         {
             txtStory.text += letter;
             yield return new WaitForSeconds(0.05f);
